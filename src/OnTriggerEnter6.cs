@@ -1,0 +1,77 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class OnTriggerEnter6 : MonoBehaviour
+{
+    public GameObject canvas, boy, boy1, parking, parking1, nexttarget, parking2,parkingblue;
+    private bool flag = true;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+    }
+
+    void OnTriggerStay(Collider other)
+    {
+        if (other.gameObject.tag == "Truck")
+        {
+            // Below 0.5 units per second the truck counts as parked. This block repeats every
+            // physics step while it stays.
+            if (FindObjectOfType<RCCCarControllerV2>().gameObject.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
+            {
+                Debug.Log("ourgamecompleted");
+                Debug.Log("ani");
+                // Keeps the children's sound from restarting on every step.
+                if (flag)
+                {
+                    flag = false;
+                    PlayChildrens();
+                }
+                parkingblue.SetActive(false);
+                // Hides this zone's marker on the minimap.
+                GetComponent<bl_MiniMapItem>().HideItem();
+                StartCoroutine(logiclevel6());
+            }
+        }
+    }
+
+    void PlayChildrens()
+    {
+        GameObject.Find("childrensound2").GetComponent<AudioSource>().Play();
+    }
+
+    IEnumerator logiclevel6()
+    {
+        canvas.SetActive(false);
+        boy.SetActive(true);
+        // GameObject.Find skips inactive objects, so this boy must already be active.
+        GameObject.Find("boy_anim (16)").GetComponent<navmesh>().enabled = true;
+        yield return new WaitForSeconds(10.5f);
+        boy.SetActive(false);
+        canvas.SetActive(true);
+        parking1.SetActive(false);
+        // A null nexttarget marks the last stop, so the level completes instead of chaining.
+        if (nexttarget != null)
+        {
+            nexttarget.SetActive(true);
+            parking2.SetActive(false);
+            // Deactivating this zone ends its trigger callbacks, leaving only nexttarget active.
+            gameObject.SetActive(false);
+        }
+        else
+        {
+            GameObject.Find("GameLogic").SendMessage("OnLevelComplete", 0, SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("GAMECOMPLETE").GetComponent<AudioSource>().Play();
+        }
+
+    }
+
+}
