@@ -156,10 +156,12 @@ public class MainMenuUI : MonoBehaviour
 	
 	public void RemoveAds()
 	{
+		PurchaseController.Instance.BuyProduct (0);
 	}
 	
 	public void Restore()
 	{
+		PurchaseController.Instance.RestoreProduct ();
 	}
 	
 	public void Open()
