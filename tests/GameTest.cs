@@ -22,6 +22,11 @@ public abstract class GameTest : IDisposable
 
 	protected string Log { get { return log.ToString(); } }
 
+	protected void ClearLog()
+	{
+		log.GetStringBuilder().Clear();
+	}
+
 	protected static void Do(params string[] commands)
 	{
 		foreach (string command in commands) Host.Command(command);
@@ -30,6 +35,11 @@ public abstract class GameTest : IDisposable
 	protected static bool Active(string name)
 	{
 		return GameObject.Find(name) != null;
+	}
+
+	protected static bool Playing(string name)
+	{
+		return GameObject.Find(name).GetComponent<AudioSource>().isPlaying;
 	}
 
 	public void Dispose()
