@@ -86,7 +86,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 
@@ -336,7 +335,7 @@ namespace UnityEngine
 			public float rate;
 		}
 
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 		const double Slack = 0.0001;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Routine> routines = new List<Routine>();
@@ -487,7 +486,7 @@ namespace UnityEngine
 			{
 				Debug.LogError(e.InnerException);
 			}
-			catch (ArgumentException e)
+			catch (Exception e)
 			{
 				Debug.LogError(e.Message);
 			}
