@@ -255,7 +255,8 @@ public class GameLogic : MonoBehaviour
 			GameObject.Find ("Gear Shifting AudioSource").GetComponent<AudioSource> ().Stop ();
 		}
 		
-		GameObject.Find("Skid Sound AudioSource").gameObject.GetComponent<AudioSource>().Stop();
+		if (GameObject.Find ("Skid Sound AudioSource")!= null)
+			GameObject.Find("Skid Sound AudioSource").gameObject.GetComponent<AudioSource>().Stop();
 		GameObject.Find("countdown").gameObject.GetComponent<AudioSource>().Stop();
 		GameObject.Find("GAMEOVER").gameObject.GetComponent<AudioSource>().Stop();
 		GameObject.Find("COLLISION").gameObject.GetComponent<AudioSource>().Stop();

@@ -19,7 +19,7 @@ public class OnTriggerEnter : MonoBehaviour
     }
     /// <summary>
     /// Called every physics step while the truck overlaps the zone, so everything below repeats
-    /// until it leaves. Only the sound is guarded by flag.
+    /// until it leaves. Only the sound and the walk are guarded by flag.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
@@ -30,14 +30,14 @@ public class OnTriggerEnter : MonoBehaviour
             {
                 Debug.Log("ourgamecompleted");
                 Debug.Log("ani");
-                // Keeps the children's sound from restarting on every step.
+                // Keeps the children's sound and walk from restarting on every step.
                 if(flag)
                 {
                     flag = false;
                     PlayChildrens();
+                    StartCoroutine(nav());
                 }
                 parkingblue.SetActive(false);
-                StartCoroutine(nav());
 
                 GameObject.Find("BG").GetComponent<AudioSource>().Stop();
                 GameObject.Find("BG1").GetComponent<AudioSource>().Stop();

@@ -62,14 +62,14 @@ public class OnTriggerEnter4 : MonoBehaviour
             {
                 Debug.Log("ourgamecompleted");
                 Debug.Log("ani");
-                // Keeps the children's sound from restarting on every step.
+                // Keeps the children's sound and walk from restarting on every step.
                 if (flag)
                 {
                     flag = false;
                     PlayChildrens();
+                    StartCoroutine(navigation());
                 }
                 parkingblue.SetActive(false);
-                StartCoroutine(navigation());
 
                 GameObject.Find("BG").GetComponent<AudioSource>().Stop();
                 GameObject.Find("BG1").GetComponent<AudioSource>().Stop();

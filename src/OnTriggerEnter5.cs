@@ -29,16 +29,16 @@ public class OnTriggerEnter5 : MonoBehaviour
             {
                 Debug.Log("ourgamecompleted");
                 Debug.Log("ani");
-                // Keeps the children's sound from restarting on every step.
+                // Keeps the children's sound and walk from restarting on every step.
                 if (flag)
                 {
                     flag = false;
                     PlayChildrens();
+                    StartCoroutine (logic());
                 }
                 parkingblue.SetActive(false);
                 // Hides this zone's marker on the minimap.
                 GetComponent<bl_MiniMapItem>().HideItem();
-                StartCoroutine (logic());
             }
         }
     }

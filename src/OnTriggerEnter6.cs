@@ -29,16 +29,16 @@ public class OnTriggerEnter6 : MonoBehaviour
             {
                 Debug.Log("ourgamecompleted");
                 Debug.Log("ani");
-                // Keeps the children's sound from restarting on every step.
+                // Keeps the children's sound and walk from restarting on every step.
                 if (flag)
                 {
                     flag = false;
                     PlayChildrens();
+                    StartCoroutine(logiclevel6());
                 }
                 parkingblue.SetActive(false);
                 // Hides this zone's marker on the minimap.
                 GetComponent<bl_MiniMapItem>().HideItem();
-                StartCoroutine(logiclevel6());
             }
         }
     }

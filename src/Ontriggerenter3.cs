@@ -27,14 +27,14 @@ public class Ontriggerenter3 : MonoBehaviour
             {
                 Debug.Log("ourgamecompleted");
                 Debug.Log("ani");
-                // Keeps the children's sound from restarting on every step.
+                // Keeps the children's sound and walk from restarting on every step.
                 if (flag)
                 {
                     flag = false;
                     PlayChildrens();
+                    StartCoroutine(navig());
                 }
                 parkingblue.SetActive(false);
-                StartCoroutine(navig());
 
                 // Music and engine sound stop once the truck is parked.
                 GameObject.Find("BG").GetComponent<AudioSource>().Stop();

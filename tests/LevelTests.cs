@@ -75,6 +75,12 @@ public class LevelTests : GameTest
 		Assert.Contains("interstitial 5", Log);
 	}
 
+	static void StepTwice(string zone)
+	{
+		GameObject.Find(zone).SendMessage("OnTriggerStay", GameObject.Find("Bus").GetComponent<Collider>());
+		Do("send " + zone + " OnTriggerStay Bus");
+	}
+
 	[Theory]
 	[InlineData(1, 17.5)]
 	[InlineData(3, 14.01)]
@@ -83,13 +89,16 @@ public class LevelTests : GameTest
 	public void ParkingLetsTheChildrenOffAndCompletesTheLevel(int level, double walk)
 	{
 		PlayLevel(level);
-		Do("send Zone" + level + " OnTriggerStay Bus", "wait " + (walk - 0.1));
+		// Two physics steps in one frame with the bus parked start the walk once.
+		StepTwice("Zone" + level);
+		Do("wait " + (walk - 0.12));
 		Assert.Contains("walks", Log);
 		Assert.False(Active("LevelCompleteDialog"));
 		Do("wait 0.1");
 		Assert.True(Active("LevelCompleteDialog"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("interstitial 4", Log);
+		Assert.Equal(2, Log.Split("complete ad").Length);
 	}
 
 	[Fact]
@@ -98,8 +107,12 @@ public class LevelTests : GameTest
 		PlayLevel(5);
 		Do("send Zone5 OnTriggerStay Bus", "wait 10.5");
 		Assert.False(Active("Zone5"));
-		Do("send Zone5b OnTriggerStay Bus", "wait 10.5");
+		// A bus without a skid sound still completes the level.
+		GameObject.Find("Skid Sound AudioSource").SetActive(false);
+		StepTwice("Zone5b");
+		Do("wait 10.5");
 		Assert.True(Active("LevelCompleteDialog"));
+		Assert.Equal(2, Log.Split("complete ad").Length);
 	}
 
 	[Fact]
