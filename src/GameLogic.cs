@@ -267,10 +267,9 @@ public class GameLogic : MonoBehaviour
 		{
 			nxtBtn.SetActive(false);
 		}
-		int LevelCompleted=Preferences.Instance.LevelUnlock;
 		// Unlock advances only when finishing the highest unlocked level, capped at 6. For
 		// example, LevelUnlock 3 on level 3 becomes 4, while replaying level 2 leaves it at 3.
-		if(Preferences.Instance.Level==LevelCompleted && Preferences.Instance.Level<6)
+		if(Preferences.Instance.Level==Preferences.Instance.LevelUnlock && Preferences.Instance.Level<6)
 		{
 			Preferences.Instance.LevelUnlock++;
 		}

@@ -80,7 +80,7 @@ public class OnTriggerEnter5 : MonoBehaviour
         GameObject.Find("boy_anim (16)").GetComponent<navmesh>().enabled = true;
         yield return new WaitForSeconds(8.5f);
         boy1.SetActive(false);
-        canvas.SetActive(true); ;
+        canvas.SetActive(true);
         parking2.SetActive(false);
     }
     
